@@ -41,9 +41,10 @@ public class EquipDatabase : MonoBehaviour
 
         for (int i = 0; i < num; i++)
         {
+            int rarity = ProbabilityCalculator.DecideRarityForEquipEffect();
             var param = Enhancer.Random(effectEntity.param.Where((effect) =>
             {
-                return effect.rarity == ProbabilityCalculator.DecideRarityForEquipEffect();
+                return effect.rarity == rarity;
             }));
 
             e.effects.Add(new EquipEffect(param));

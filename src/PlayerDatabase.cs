@@ -20,6 +20,8 @@ public class PlayerDatabase : MonoBehaviour
     Entity_Attribute attributeEntity;
     [SerializeField]
     Entity_CharacterName nameEntity;
+    [SerializeField]
+    Entity_ActiveSkill skillEntity;
     
     public List<Player> GenerateRandom(int generateNum)
     {
@@ -69,6 +71,20 @@ public class PlayerDatabase : MonoBehaviour
         return Enhancer.Random(nameEntity.param.Where((p) => p.isMale == isMale)).name;
     }
     
+    public ActiveSkill GenerateSkillByID(int id)
+    {
+        foreach (var param in skillEntity.param)
+        {
+            if (id == param.id)
+            {
+                return new ActiveSkill(param);
+            }
+        }
+
+        print("Not found skill id:" + id);
+        return null;
+    }
+
     public LevelUprate GenerateRandomAttribute(int soulType = 0)
     {
         int rarity = 1;

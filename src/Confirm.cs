@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Confirm : MonoBehaviour {
+
+	public Text description;
+	public Button OK;
+}

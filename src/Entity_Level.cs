@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// data table imported from Excel
+public class Entity_Level : ScriptableObject
+{
+    public List<Param> param = new List<Param>();
+
+    [System.SerializableAttribute]
+    public class Param
+    {
+        public int level;
+        public int experience;
+    }
+}
