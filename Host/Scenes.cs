@@ -107,12 +107,12 @@ public static class Scenes
         map.AddComponent<MapCtrl>().zones = Enumerable.Range(1, 3).Select(i => Go("Zone" + i, map, false)).ToList();
 
         var status = Go("StatusCtrl", canvas).AddComponent<StatusCtrl>();
-        var row = Engine.Prefab(Go("PlayerSelectToggle", null));
+        var row = Go("PlayerSelectToggle", null);
         var toggle = row.AddComponent<PlayerSelectToggleScript>();
         toggle.NameAndLevel = Label("NameAndLevel", row);
         toggle.PImage = Go("Image", row).AddComponent<Image>();
         toggle.inParty = Label("InParty", row, "队伍中", false).gameObject;
-        status.playerSelectToggle = row;
+        status.playerSelectToggle = Engine.Prefab(row);
 
         var harvest = Go("SoulHarvestCtrl", canvas).AddComponent<SoulHarvestCtrl>();
         harvest.structures = Enumerable.Range(0, 4).Select(i => Button("Structure" + i, harvest.gameObject).gameObject).ToList();
@@ -127,12 +127,12 @@ public static class Scenes
         summon.potential23particle = Go("Potential23Particle", summon.gameObject, false).AddComponent<ParticleSystem>();
         summon.potential20particle = Go("Potential20Particle", summon.gameObject, false).AddComponent<ParticleSystem>();
         summon.characters = Go("Characters", hire.popupPlayerSelect).AddComponent<CanvasGroup>();
-        var choice = Engine.Prefab(Go("PlayerChoiceButton", null));
+        var choice = Go("PlayerChoiceButton", null);
         var choiceButton = choice.AddComponent<PlayerChoiceButton>();
         choiceButton.description = Label("Description", choice);
         choiceButton.characterImg = Go("Image", choice).AddComponent<Image>();
         choice.AddComponent<Button>().onClick.AddListener(choiceButton.Tap);
-        hire.playerChoiceButton = choice;
+        hire.playerChoiceButton = Engine.Prefab(choice);
 
         var menu = Go("MenuWindow", canvas);
         menu.AddComponent<MenuWindow>();
@@ -148,18 +148,18 @@ public static class Scenes
             return page;
         }).ToList();
 
-        var confirm = Engine.Prefab(Go("Confirm", null));
+        var confirm = Go("Confirm", null);
         var dialog = confirm.AddComponent<Confirm>();
         var close = confirm.AddComponent<DestroyMe>();
         dialog.description = Label("Description", confirm);
         dialog.OK = Button("OK", confirm, close.Exec);
         Button("Cancel", confirm, close.Exec);
-        game.confirmPrefab = confirm;
+        game.confirmPrefab = Engine.Prefab(confirm);
 
-        var nortification = Engine.Prefab(Go("Nortification", null));
+        var nortification = Go("Nortification", null);
         nortification.AddComponent<Nortification>().description = Label("Description", nortification);
         nortification.AddComponent<Button>().onClick.AddListener(nortification.AddComponent<DestroyMe>().Exec);
-        game.nortificationPrefab = nortification;
+        game.nortificationPrefab = Engine.Prefab(nortification);
     }
 
     static void Dungeon()
@@ -171,7 +171,7 @@ public static class Scenes
         var dungeon = Go("DungeonManager", null).AddComponent<DungeonManager>();
         dungeon.dungeonPrefabs = Enumerable.Range(0, 3).Select(i => Engine.Prefab(Go("Base" + i, null))).ToList();
         dungeon.baseGoList = Enumerable.Range(0, 5).Select(i => Go("Base", null)).ToList();
-        for (int i = 0; i < 5; i++) dungeon.baseGoList[i].transform.localPosition = new Vector3(-1.5f, -3, dungeon.BaseSize * i + 2);
+        for (int i = 0; i < 5; i++) dungeon.baseGoList[i].transform.localPosition = new Vector3(-1.5f, -3, dungeon.BaseSize * (i - 1) + 2);
         dungeon.fpsController = Go("FPSController", null);
 
         Go("SkyboxChanger", null).AddComponent<SkyboxChanger>().skyboxs = Resources.LoadAll<Material>("Skybox").ToList();

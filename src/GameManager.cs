@@ -44,6 +44,7 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
+        SoundManager.instance.SetBGMVolume(Bgm);
         if (isNewGame)
         {
             helpCtrl.ActivateFirstGame();
