@@ -4,3 +4,4 @@ using UnityEngine;
 Scenes.Register();
 Engine.LoadScene("Title");
 Engine.Run(System.Console.In);
+Engine.Quit();

@@ -51,6 +51,11 @@ public class GameManager : MonoBehaviour
         }
     }
 
+    void OnApplicationQuit()
+    {
+        Save(false);
+    }
+
     private void Load()
     {
         string saved = GameDataManager.Read();

@@ -510,6 +510,11 @@ namespace UnityEngine
                 }
             }
         }
+
+        public static void Quit()
+        {
+            foreach (var b in Behaviours()) Call(b, "OnApplicationQuit");
+        }
     }
 }
 
