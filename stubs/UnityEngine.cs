@@ -170,7 +170,7 @@ namespace UnityEngine
     // the files of the Resources folder: .png a Sprite, .wav an AudioClip, .mat a Material, .json a data asset
     public static class Resources
     {
-        public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static readonly string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         static IEnumerable<Object> Assets(string folder, string only, Type type)
         {
