@@ -10,20 +10,20 @@ public class SummonEffect : MonoBehaviour {
 
 	public void Do(){
 
-		characters.GetComponent<CanvasGroup>().alpha = 0;
-		int PreDate = HireCtrl.instance.mostPotential;
+		characters.alpha = 0;
+		int mostPotential = HireCtrl.instance.mostPotential;
 
 
 		Sequence summon = DOTween.Sequence ();
-		if (PreDate >= 23) {
-			print("Potential>=23:"+PreDate);
+		if (mostPotential >= 23) {
+			print("Potential>=23:"+mostPotential);
 			potential23particle.gameObject.SetActive(true);
 			summon.Append (potential23particle.transform.DOScale (3f, 5f).OnComplete (() => {
 				potential23particle.gameObject.SetActive(false);
 			}));
 
-		} else if (PreDate >= 20) {
-			print("Potential>=20:"+PreDate);
+		} else if (mostPotential >= 20) {
+			print("Potential>=20:"+mostPotential);
 			potential20particle.gameObject.SetActive(true);
 			summon.Append (potential20particle.transform.DOScale (3f, 5f).OnComplete (() => {
 				potential20particle.gameObject.SetActive(false);
@@ -31,13 +31,13 @@ public class SummonEffect : MonoBehaviour {
 		}
 
 		summon.AppendCallback (() => {
-			characters.GetComponent<CanvasGroup>().alpha = 1;
+			characters.alpha = 1;
 		});
 
 	}
 
 	public void CancelSummon(){
-		characters.GetComponent<CanvasGroup>().alpha = 0;
+		characters.alpha = 0;
 		gameObject.SetActive(false);
 	}
 }
