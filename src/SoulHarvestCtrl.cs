@@ -76,8 +76,8 @@ public class SoulHarvestCtrl : MonoBehaviour
             soulHarvestGO.GetComponent<Button>().interactable=true;
         }
 
-        int elapsedMin2 = (int)(UnbiasedTime.Instance.Now() - GameManager.instance.seenVideoDateTime).TotalMinutes;
-        if (Advertisement.IsReady("rewardedVideo") && elapsedMin2 >= 360 && !videoRewardGO.activeInHierarchy)
+        int videoElapsedMin = (int)(UnbiasedTime.Instance.Now() - GameManager.instance.seenVideoDateTime).TotalMinutes;
+        if (Advertisement.IsReady("rewardedVideo") && videoElapsedMin >= 360 && !videoRewardGO.activeInHierarchy)
         {
             videoRewardGO.SetActive(true);
             videoRewardGO.GetComponent<Button>().interactable = true;
@@ -116,9 +116,9 @@ public class SoulHarvestCtrl : MonoBehaviour
             strongSoul += Random.Range(7, 12);
         }
         int mutationMulti = 1;
-        int clitMulti = 1;
+        int critMulti = 1;
         bool mutated=false;
-        bool clitted = false;
+        bool critical = false;
         if (ProbabilityCalculator.Judge(0.05+0.01*structureManager.structureLevels[3]))
         {
             mutated = true;
@@ -126,12 +126,12 @@ public class SoulHarvestCtrl : MonoBehaviour
         }
         int addWeakSoul = weakSoul * mutationMulti;
         int addNormalSoul= normalSoul * mutationMulti;
-        int addStrongSoul= strongSoul * mutationMulti * clitMulti;
+        int addStrongSoul= strongSoul * mutationMulti * critMulti;
         GameManager.instance.inventoryManager.AddSoulWeak(addWeakSoul);
         GameManager.instance.inventoryManager.AddSoulNormal(addNormalSoul);
         GameManager.instance.inventoryManager.AddSoulStrong(addStrongSoul);
         string nortificationText = "魂获得: 小" + addWeakSoul+" 中"+ addNormalSoul+" 大"+ addStrongSoul;
-        if(mutated && clitted)
+        if(mutated && critical)
         {
             nortificationText += "\n全+大变异";
         }
@@ -139,7 +139,7 @@ public class SoulHarvestCtrl : MonoBehaviour
         {
             nortificationText += "\n发生变异(魂获得数增加)\r\r";
         }
-        else if( clitted)
+        else if( critical)
         {
             nortificationText += "\n大变异";
         }
