@@ -43,9 +43,9 @@ public class SoundManager : MonoBehaviour {
         }
 
         audioSources=new List<AudioSource>();
-        audioSources.Add(gameObject.AddComponent<AudioSource>() as AudioSource);
-        audioSources.Add(gameObject.AddComponent<AudioSource>() as AudioSource);
-        audioSources.Add(gameObject.AddComponent<AudioSource>() as AudioSource);
+        audioSources.Add(gameObject.AddComponent<AudioSource>());
+        audioSources.Add(gameObject.AddComponent<AudioSource>());
+        audioSources.Add(gameObject.AddComponent<AudioSource>());
         foreach(AudioSource a in audioSources)
         {
             a.playOnAwake=false;
