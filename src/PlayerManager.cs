@@ -91,9 +91,9 @@ public class PlayerManager : MonoBehaviour
         {
             return false;
         }
-        foreach (Entity_Level.Param LVLsetting in levelEntity.param)
+        foreach (Entity_Level.Param levelSetting in levelEntity.param)
         {
-            if (p.Level == LVLsetting.level && p.CurrentExp >= LVLsetting.experience)
+            if (p.Level == levelSetting.level && p.CurrentExp >= levelSetting.experience)
             {
                 p.LevelUp();
                 return true;
@@ -121,11 +121,11 @@ public class PlayerManager : MonoBehaviour
         {
             return 0;
         }
-        foreach (Entity_Level.Param LVLsetting in levelEntity.param)
+        foreach (Entity_Level.Param levelSetting in levelEntity.param)
         {
-            if (p.Level == LVLsetting.level)
+            if (p.Level == levelSetting.level)
             {
-                return LVLsetting.experience - p.CurrentExp;
+                return levelSetting.experience - p.CurrentExp;
             }
         }
         return -1;
@@ -146,16 +146,16 @@ public class PlayerManager : MonoBehaviour
         }
         int currentExp = 0;
         int baseExp = 0;
-        foreach (Entity_Level.Param LVLsetting in levelEntity.param)
+        foreach (Entity_Level.Param levelSetting in levelEntity.param)
         {
-            if (p.Level == LVLsetting.level)
+            if (p.Level == levelSetting.level)
             {
-                currentExp = LVLsetting.experience - p.CurrentExp;
-                baseExp = LVLsetting.experience;
+                currentExp = levelSetting.experience - p.CurrentExp;
+                baseExp = levelSetting.experience;
             }
-            if (p.Level + 9 == LVLsetting.level)
+            if (p.Level + 9 == levelSetting.level)
             {
-                return LVLsetting.experience + currentExp - baseExp;
+                return levelSetting.experience + currentExp - baseExp;
             }
         }
         return -1;
