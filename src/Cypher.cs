@@ -5,7 +5,7 @@ using System.Text;
 using System.Security.Cryptography;
 
 public class Cypher {
-	private static string solt = "CHANGEME";
+	private static string key = "CHANGEME";
 
 	public static  string Decrypt(string encryptedString)
 	{
@@ -13,7 +13,7 @@ public class Cypher {
 		cryptAlgo.Mode = System.Security.Cryptography.CipherMode.ECB;
 		cryptAlgo.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
 
-		cryptAlgo.Key = Encoding.ASCII.GetBytes (solt);
+		cryptAlgo.Key = Encoding.ASCII.GetBytes (key);
 
 		using( var memoryStream = new MemoryStream( System.Convert.FromBase64String( encryptedString ) ) )
 		using( var cryptoStream = new CryptoStream( memoryStream, cryptAlgo.CreateDecryptor(), CryptoStreamMode.Read ) )
@@ -29,7 +29,7 @@ public class Cypher {
 		cryptAlgo.Mode = System.Security.Cryptography.CipherMode.ECB;
 		cryptAlgo.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
 
-		cryptAlgo.Key = Encoding.ASCII.GetBytes (solt);
+		cryptAlgo.Key = Encoding.ASCII.GetBytes (key);
 
 		using (var memoryStream = new MemoryStream())
 			using (var cryptoStream = new CryptoStream (memoryStream, cryptAlgo.CreateEncryptor (), CryptoStreamMode.Write))
