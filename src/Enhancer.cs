@@ -11,8 +11,7 @@ public static class Enhancer
 
 	public static T Random<T>(this System.Collections.Generic.IEnumerable<T> arg)
 	{
-		T current;
-		current = default(T);
+		T current = default(T);
 		int count = 0;
 		foreach (T element in arg)
 		{
@@ -27,8 +26,7 @@ public static class Enhancer
 
 	public static T Random<T>(this System.Collections.Generic.IEnumerable<T> arg, int randId)
 	{
-		T current;
-		current = default(T);
+		T current = default(T);
 		int count = 0;
 		foreach (T element in arg)
 		{

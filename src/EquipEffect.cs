@@ -59,8 +59,7 @@ public class EquipEffect
 		get {
 
 			Sprite[] imgLists = Resources.LoadAll<Sprite> ("Icon/equip");
-			Sprite s = System.Array.Find(imgLists, sprite => sprite.name.Equals(Image));
-			return s;
+			return System.Array.Find(imgLists, sprite => sprite.name.Equals(Image));
 		} 
 	}
 }

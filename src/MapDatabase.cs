@@ -85,8 +85,7 @@ public class MapDatabase : MonoBehaviour
         {
             if(place.zoneId == zoneId && place.localId == localId)
             {
-                var result = new KeyValuePair<int, string>(place.id, place.sceneName);
-                return result;
+                return new KeyValuePair<int, string>(place.id, place.sceneName);
             }
         }
 
