@@ -150,12 +150,12 @@ public class SaveGamedata{
 			res.Add(e);
 		}
 
-		foreach(SoulEquipSaveddata sos in this.sos){
+		foreach(SoulEquipSaveddata soulSave in this.sos){
 			bool isFavorite = false;
-			if(sos.fav == 1){
+			if(soulSave.fav == 1){
 				isFavorite = true;
 			}
-			res.Add(new Equip(sos.nm, sos.hp, sos.atk, sos.def, isFavorite, sos.pid));
+			res.Add(new Equip(soulSave.nm, soulSave.hp, soulSave.atk, soulSave.def, isFavorite, soulSave.pid));
 		}
 		return res;
 	}
