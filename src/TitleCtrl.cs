@@ -15,7 +15,7 @@ public class TitleCtrl : MonoBehaviour {
 
 		titleTxt.text = string.Empty;
 		Sequence titleSeq = DOTween.Sequence ();
-		titleSeq.Join (title.GetComponent<Text>().DOText ("灵魂战记\r\r", 10f, true, ScrambleMode.All, null));
+		titleSeq.Join (titleTxt.DOText ("灵魂战记\r\r", 10f, true, ScrambleMode.All, null));
 
 		rightPanel.GetComponent<RectTransform>().DOAnchorPos(new Vector2(200f,0f),1).SetDelay(8);  
 		leftPanel.GetComponent<RectTransform>().DOAnchorPos(new Vector2(-200f,0f),1).SetDelay(8);  
